@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class CreateOnAwake : MonoBehaviour
+{
+
+    /// <summary>
+    /// Pins the element to its parent's origin every frame, undoing any move made elsewhere.
+    /// </summary>
+    void Update()
+    {
+        GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+    }
+}
