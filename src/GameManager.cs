@@ -243,8 +243,7 @@ public class GameManager : MonoBehaviour
 		PlayerPrefs.SetInt("LevelCurrent", this.playerInfo.LevelCurrent);
 		PlayerPrefs.SetInt("LevelEnded", this.playerInfo.LevelEnded);
 		PlayerPrefs.SetInt("Score", this.playerInfo.Score);
-		// Stats are raised to minimum floors before saving, and the struct values change too;
-		// PFOOD is raised but never written to prefs.
+		// Stats are raised to minimum floors before saving, and the struct values change too.
 		if (this.playerInfo.PHEALTH < 50)
 		{
 			this.playerInfo.PHEALTH = 50;
@@ -259,6 +258,7 @@ public class GameManager : MonoBehaviour
 		{
 			this.playerInfo.PFOOD = 50;
 		}
+		PlayerPrefs.SetInt("PFOOD", this.playerInfo.PFOOD);
 		PlayerPrefs.SetInt("XP", this.playerInfo.XP);
 		PlayerPrefs.SetInt("PLEVEL", this.playerInfo.PLEVEL);
 		Debug.Log(string.Concat(new object[]
