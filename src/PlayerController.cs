@@ -495,6 +495,9 @@ public class PlayerController : MonoBehaviour
         }
 
 
+        healthCurrent = Mathf.Min(healthCurrent, healthMax);
+        energyCurrent = Mathf.Min(energyCurrent, energyMax);
+        foodCurrent = Mathf.Min(foodCurrent, foodMax);
         barHealth.SetCurrent(healthCurrent);
         barEnergy.SetCurrent(energyCurrent);
         barFood.SetCurrent(foodCurrent);

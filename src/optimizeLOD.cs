@@ -21,7 +21,7 @@ public class optimizeLOD : MonoBehaviour
     }
     void Update()
     {
-        if (on == true)
+        if (on == true && group1.Length > 0)
         {
             // Checks iupd objects per frame, round-robin. With 300 objects and iupd 10, each one
             // is rechecked every 30 frames.

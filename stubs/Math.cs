@@ -201,6 +201,8 @@ namespace UnityEngine
 
 		public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
 
+		public static int Min(int a, int b) => Math.Min(a, b);
+
 		public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
 	}
 
