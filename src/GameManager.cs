@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -56,8 +55,6 @@ public class GameManager : MonoBehaviour
 	public GameManager.PlayerData playerInfo;
 
 	public Sprite[] star;
-
-	private static Dictionary<string, int> gz;
 
 	/// <summary>
 	/// Star is reset after loading so that a star value from earlier play never carries into this
