@@ -258,19 +258,8 @@ public class GameManager : MonoBehaviour
 		PlayerPrefs.SetInt("PFOOD", this.playerInfo.PFOOD);
 		PlayerPrefs.SetInt("XP", this.playerInfo.XP);
 		PlayerPrefs.SetInt("PLEVEL", this.playerInfo.PLEVEL);
-		Debug.Log(string.Concat(new object[]
-		{
-			"L",
-			this.playerInfo.PLEVEL,
-			" XP",
-			this.playerInfo.XP,
-			"  H",
-			this.playerInfo.PHEALTH,
-			" E",
-			this.playerInfo.PENERGY,
-			" F",
-			this.playerInfo.PFOOD
-		}));
+		Debug.Log("L" + this.playerInfo.PLEVEL + " XP" + this.playerInfo.XP + "  H" + this.playerInfo.PHEALTH +
+			" E" + this.playerInfo.PENERGY + " F" + this.playerInfo.PFOOD);
 	}
 
 	private int GetLevelStar()
