@@ -49,8 +49,8 @@ public class AI : MonoBehaviour
 			{
 				// The aim point is 0.6 units below the node, and the walker steers toward it
 				// smoothly, scaled by damping.
-				Quaternion quaternion = Quaternion.LookRotation(this.curNode.transform.position - new Vector3(0f, 0.6f, 0f) - base.transform.position);
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion, Time.deltaTime * this.damping);
+				Quaternion targetRotation = Quaternion.LookRotation(this.curNode.transform.position - new Vector3(0f, 0.6f, 0f) - base.transform.position);
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, targetRotation, Time.deltaTime * this.damping);
 				// A node within 2 units counts as reached, and the next node from its Waypoint
 				// becomes the target.
 				if (Vector3.Distance(this.curNode.transform.position - new Vector3(0f, 0.6f, 0f), base.transform.position) > 2f)
@@ -91,17 +91,15 @@ public class AI : MonoBehaviour
 	public GameObject FindStartNode()
 	{
 		GameObject result = base.gameObject;
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Node");
-		float num = float.PositiveInfinity;
+		float closest = float.PositiveInfinity;
 		Vector3 position = base.transform.position;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject node in GameObject.FindGameObjectsWithTag("Node"))
 		{
-			Vector3 vector = gameObject.transform.position - position;
-			float sqrMagnitude = vector.sqrMagnitude;
-			if (sqrMagnitude < num)
+			float sqrDistance = (node.transform.position - position).sqrMagnitude;
+			if (sqrDistance < closest)
 			{
-				result = gameObject;
-				num = sqrMagnitude;
+				result = node;
+				closest = sqrDistance;
 			}
 		}
 		return result;

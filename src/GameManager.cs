@@ -278,12 +278,10 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	private void SetLevelStar(int stars)
 	{
-		int @int = 0;
 		string key = "lvl" + this.playerInfo.LevelCurrent.ToString();
 		if (PlayerPrefs.HasKey(key))
 		{
-			@int = PlayerPrefs.GetInt(key);
-			if (@int < stars)
+			if (PlayerPrefs.GetInt(key) < stars)
 			{
 				PlayerPrefs.SetInt(key, stars);
 				Debug.Log("saved stars: ");

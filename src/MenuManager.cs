@@ -136,16 +136,16 @@ public class MenuManager : MonoBehaviour
 			}
 			else
 			{
-				int @int = 0;
+				int stars = 0;
 				string key = "lvl" + (i + 1).ToString();
 				if (PlayerPrefs.HasKey(key))
 				{
-					@int = PlayerPrefs.GetInt(key);
+					stars = PlayerPrefs.GetInt(key);
 				}
 				// Stored values outside 0..3 leave the button's sprite unchanged.
-				if (@int >= 0 && @int < 4)
+				if (stars >= 0 && stars < 4)
 				{
-					this.lvlButton[i].transform.FindChild("Image").GetComponent<Image>().sprite = this.star[@int];
+					this.lvlButton[i].transform.FindChild("Image").GetComponent<Image>().sprite = this.star[stars];
 				}
 			}
 		}
