@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class BotBoat : MonoBehaviour
@@ -34,14 +33,14 @@ public class BotBoat : MonoBehaviour
 		// so a boat can add 0, 1 or 2.
 		if (this.g1 != null)
 		{
-			UnityEngine.Object.Instantiate(this.p, this.g1.transform.position, Quaternion.Euler(0f, 0f, 0f));
-			UnityEngine.Object.Destroy(this.g1);
+			Instantiate(this.p, this.g1.transform.position, Quaternion.Euler(0f, 0f, 0f));
+			Destroy(this.g1);
 			GameObject.Find("GameManager").GetComponent<PlayerController>().counterBoat++;
 		}
 		if (this.g2 != null)
 		{
-			UnityEngine.Object.Instantiate(this.p, this.g2.transform.position, Quaternion.Euler(0f, 160f, 0f));
-			UnityEngine.Object.Destroy(this.g2);
+			Instantiate(this.p, this.g2.transform.position, Quaternion.Euler(0f, 160f, 0f));
+			Destroy(this.g2);
 			GameObject.Find("GameManager").GetComponent<PlayerController>().counterBoat++;
 		}
 		// Gravity plus a push and spin make the boat sink and tumble during the two seconds before
@@ -81,7 +80,7 @@ public class BotBoat : MonoBehaviour
 			// The boat lives 2 s after the hit, which leaves the 0.9 s animation room to finish.
 			if (this.t > 2f)
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(base.gameObject);
 			}
 		}
 	}

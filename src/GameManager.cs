@@ -46,13 +46,13 @@ public class GameManager : MonoBehaviour
 
 	public GameObject screenLose;
 
-	public GameManager.GameState gameState;
+	public GameState gameState;
 
 	public GameObject PL;
 
 	public Vector2 JoyPos;
 
-	public GameManager.PlayerData playerInfo;
+	public PlayerData playerInfo;
 
 	public Sprite[] star;
 
@@ -74,7 +74,7 @@ public class GameManager : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.gameState == GameManager.GameState.Play)
+		if (this.gameState == GameState.Play)
 		{
 		}
 	}
@@ -89,19 +89,19 @@ public class GameManager : MonoBehaviour
 		switch (state)
 		{
 		case "Play":
-			this.gameState = GameManager.GameState.Play;
+			this.gameState = GameState.Play;
 			Time.timeScale = 1f;
 			break;
 		case "Pause":
-			this.gameState = GameManager.GameState.Pause;
+			this.gameState = GameState.Pause;
 			Time.timeScale = 0f;
 			break;
 		case "Win":
-			this.gameState = GameManager.GameState.Win;
+			this.gameState = GameState.Win;
 			Time.timeScale = 0f;
 			break;
 		case "Lose":
-			this.gameState = GameManager.GameState.Lose;
+			this.gameState = GameState.Lose;
 			Time.timeScale = 0f;
 			break;
 		default:
@@ -148,7 +148,7 @@ public class GameManager : MonoBehaviour
 
 	public void Lose()
 	{
-		this.gameState = GameManager.GameState.Lose;
+		this.gameState = GameState.Lose;
 		Time.timeScale = 0f;
 		Debug.Log("Lose");
 		this.screenGame.SetActive(false);
@@ -160,7 +160,7 @@ public class GameManager : MonoBehaviour
 		// Star is always set to 3 here, so the clamp below only keeps the index for star inside
 		// 0..3.
 		this.playerInfo.Star = 3;
-		this.gameState = GameManager.GameState.Win;
+		this.gameState = GameState.Win;
 		Time.timeScale = 0f;
 		Debug.Log("Win " + this.playerInfo.Star + " stars");
 		this.screenGame.SetActive(false);

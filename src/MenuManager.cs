@@ -30,7 +30,7 @@ public class MenuManager : MonoBehaviour
 
 	public GameObject textLoading;
 
-	public MenuManager.PlayerData playerInfo;
+	public PlayerData playerInfo;
 
 	private void Start()
 	{

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class TimeLife : MonoBehaviour
@@ -18,10 +17,10 @@ public class TimeLife : MonoBehaviour
 	private void Awake()
 	{
 		base.transform.position += new Vector3(0f, 1f, 0f);
-		this.t = 0.2f + UnityEngine.Random.Range(0f, 0.2f);
-		this.rx = UnityEngine.Random.Range(-0.05f, 0.05f);
-		this.rz = UnityEngine.Random.Range(-0.05f, 0.05f);
-		this.rs = UnityEngine.Random.Range(0.8f, 2f);
+		this.t = 0.2f + Random.Range(0f, 0.2f);
+		this.rx = Random.Range(-0.05f, 0.05f);
+		this.rz = Random.Range(-0.05f, 0.05f);
+		this.rs = Random.Range(0.8f, 2f);
 		base.transform.localScale = new Vector3(this.rs, this.rs, this.rs);
 	}
 
@@ -31,7 +30,7 @@ public class TimeLife : MonoBehaviour
 		// freeze it on screen.
 		if (Time.timeScale == 0f)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(base.gameObject);
 		}
 		this.t -= Time.deltaTime;
 		// t falls every second, so the particle rises, slows, then sinks, and is destroyed once t
@@ -39,7 +38,7 @@ public class TimeLife : MonoBehaviour
 		base.transform.position += new Vector3(this.rx, this.t / 3f, this.rz);
 		if (this.t < -1f)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(base.gameObject);
 		}
 	}
 }
