@@ -38,7 +38,7 @@ public class BotAttack : MonoBehaviour
                     go.transform.LookAt(playerTransform);
                     // The shot is lifted one unit after aiming and then tilted randomly on pitch
                     // and yaw; integer Random.Range gives -8 to 7 degrees.
-                    go.transform.position += new Vector3(0, 1, 0);
+                    go.transform.position += Vector3.up;
                     go.transform.Rotate(new Vector3(Random.Range(-8, 8), Random.Range(-8, 8), 0));
                 }
             }

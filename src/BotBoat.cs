@@ -33,7 +33,7 @@ public class BotBoat : MonoBehaviour
 		// so a boat can add 0, 1 or 2.
 		if (this.g1 != null)
 		{
-			Instantiate(this.p, this.g1.transform.position, Quaternion.Euler(0f, 0f, 0f));
+			Instantiate(this.p, this.g1.transform.position, Quaternion.identity);
 			Destroy(this.g1);
 			GameObject.Find("GameManager").GetComponent<PlayerController>().counterBoat++;
 		}

@@ -10,6 +10,6 @@ public class CreateOnAwake : MonoBehaviour
     /// </summary>
     void Update()
     {
-        GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+        GetComponent<RectTransform>().localPosition = Vector3.zero;
     }
 }

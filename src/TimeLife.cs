@@ -16,7 +16,7 @@ public class TimeLife : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		base.transform.position += new Vector3(0f, 1f, 0f);
+		base.transform.position += Vector3.up;
 		this.t = 0.2f + Random.Range(0f, 0.2f);
 		this.rx = Random.Range(-0.05f, 0.05f);
 		this.rz = Random.Range(-0.05f, 0.05f);
