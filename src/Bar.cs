@@ -38,7 +38,7 @@ public class Bar : MonoBehaviour
 		{
 			this.pcur = a;
 		}
-		this.dx = (float)this.pcur / (float)this.pmax;
+		this.dx = (float)this.pcur / this.pmax;
 		if (this.dx > 1f)
 		{
 			this.dx = 1f;
@@ -67,7 +67,7 @@ public class Bar : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		this.dx = (float)this.pcur / (float)this.pmax;
+		this.dx = (float)this.pcur / this.pmax;
 		if (this.dx > 1f)
 		{
 			this.dx = 1f;

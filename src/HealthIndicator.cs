@@ -24,7 +24,7 @@ public class HealthIndicator : MonoBehaviour
             // Health on a ten-segment scale, minus 0.1 so a segment lights only when strictly
             // covered. 45 of 100 gives 4.4, which lights segments 0 to 4; zero health gives -0.1
             // and lights none.
-            proc = ((float)botc.healthCurrent / (float)botc.healthMax * 10) - 0.1f;
+            proc = ((float)botc.healthCurrent / botc.healthMax * 10) - 0.1f;
             if (proc > i)
             {
                 ind[i].SetActive(true);

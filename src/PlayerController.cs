@@ -546,7 +546,7 @@ public class PlayerController : MonoBehaviour
 
         // Speed grows with energy. With energy 50 and maxSpeed 2, runSpeed is (2 + 2) * 3 = 12.
         // maxSpeed is runSpeed's value captured in Awake.
-        runSpeed = (((float)energyCurrent / 25f)+maxSpeed);
+        runSpeed = ((energyCurrent / 25f)+maxSpeed);
         runSpeed *= 3;
     }
 
