@@ -16,16 +16,16 @@ public class BotAttack : MonoBehaviour
         playerTransform = GameObject.Find("Player").GetComponent<Transform>();
     }
 
-    float ddd = 0;
+    float distance = 0;
 
     void Update()
     {
         if (gm.gameState == GameManager.GameState.Play)
         {
-            ddd = Vector3.Distance(transform.position, playerTransform.position);
+            distance = Vector3.Distance(transform.position, playerTransform.position);
             // Bots fire only while the player is within 80 units; farther away the shot timer
             // holds its value.
-            if (ddd<80)
+            if (distance<80)
             {
                 t -= Time.deltaTime;
                 if (t < 0)

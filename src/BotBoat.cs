@@ -10,25 +10,25 @@ public class BotBoat : MonoBehaviour
 
 	private float t;
 
-	private bool b;
+	private bool eaten;
 
-	private Transform plsh;
+	private Transform playerShark;
 
-	private Transform pl;
+	private Transform player;
 
 	private void Awake()
 	{
-		this.pl = GameObject.Find("Player").transform;
-		this.plsh = GameObject.Find("PlayerShark").transform;
+		this.player = GameObject.Find("Player").transform;
+		this.playerShark = GameObject.Find("PlayerShark").transform;
 	}
 
 	/// <summary>
-	/// Runs once per boat, because the trigger checks b before calling; b also starts the Update
-	/// timer.
+	/// Runs once per boat, because the trigger checks eaten before calling; eaten also starts the
+	/// Update timer.
 	/// </summary>
 	private void SharkEatPeoplesInBoat()
 	{
-		this.b = true;
+		this.eaten = true;
 		// Each of g1 and g2 that is still present spawns a p at its spot and counts one boat kill,
 		// so a boat can add 0, 1 or 2.
 		if (this.g1 != null)
@@ -60,22 +60,22 @@ public class BotBoat : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.b)
+		if (this.eaten)
 		{
 			this.t += Time.deltaTime;
 			// Bobs the shark model for 0.9 s: 4t reaches about 3.6 rad, just past one half sine
 			// wave, so it rises up to 2 units and pitches down up to 30 degrees.
 			if (this.t < 0.9f)
 			{
-				this.plsh.position = this.pl.position + new Vector3(0f, 2f * Mathf.Sin(4f * this.t), 0f);
-				this.plsh.rotation = Quaternion.Euler(this.pl.rotation.eulerAngles.x - 30f * Mathf.Sin(4f * this.t), this.pl.rotation.eulerAngles.y, this.pl.rotation.eulerAngles.z);
+				this.playerShark.position = this.player.position + new Vector3(0f, 2f * Mathf.Sin(4f * this.t), 0f);
+				this.playerShark.rotation = Quaternion.Euler(this.player.rotation.eulerAngles.x - 30f * Mathf.Sin(4f * this.t), this.player.rotation.eulerAngles.y, this.player.rotation.eulerAngles.z);
 			}
 			else
 			{
 				// After the bob, the model is snapped back onto the player transform every frame
 				// until the boat is destroyed.
-				this.plsh.position = this.pl.position;
-				this.plsh.rotation = this.pl.rotation;
+				this.playerShark.position = this.player.position;
+				this.playerShark.rotation = this.player.rotation;
 			}
 			// The boat lives 2 s after the hit, which leaves the 0.9 s animation room to finish.
 			if (this.t > 2f)
@@ -87,7 +87,7 @@ public class BotBoat : MonoBehaviour
 
 	private void OnTriggerEnter(Collider col)
 	{
-		if (!this.b && col.CompareTag("playercat"))
+		if (!this.eaten && col.CompareTag("playercat"))
 		{
 			this.SharkEatPeoplesInBoat();
 		}

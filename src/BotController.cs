@@ -29,7 +29,7 @@ public class BotController : MonoBehaviour
 
     GameManager gm;
     Vector3 tv;
-    Quaternion tq;
+    Quaternion heading;
 
     public void Awake()
     {
@@ -106,18 +106,18 @@ public class BotController : MonoBehaviour
 
                         if (botType == 0)
                         {
-                            float dip = Vector3.Distance(gm.PL.transform.position, transform.position);
-                            float dipy = Mathf.Abs(gm.PL.transform.position.y - transform.position.y);
+                            float playerDistance = Vector3.Distance(gm.PL.transform.position, transform.position);
+                            float playerHeightGap = Mathf.Abs(gm.PL.transform.position.y - transform.position.y);
 
                             // The bot chases only when it is within 35 units, already aggressive
                             // and within 3.5 units of the player's height.
-                            if (dip < 35 && agressive == true && dipy < 3.5f)
+                            if (playerDistance < 35 && agressive == true && playerHeightGap < 3.5f)
                             {
                                 runSpeed = 1.5f;
 
-                                // tq holds the last heading toward the player. Restoring its yaw
-                                // keeps the bot level between turns.
-                                transform.rotation = Quaternion.Euler(new Vector3(0, tq.eulerAngles.y, 0));
+                                // heading holds the last rotation toward the player. Restoring its
+                                // yaw keeps the bot level between turns.
+                                transform.rotation = Quaternion.Euler(new Vector3(0, heading.eulerAngles.y, 0));
 
                                 float dx = transform.position.x - gm.PL.transform.position.x;
                                 float dz = transform.position.z - gm.PL.transform.position.z;
@@ -131,12 +131,12 @@ public class BotController : MonoBehaviour
                                     transform.rotation = Quaternion.LookRotation(gm.PL.transform.position - transform.position, Vector3.up);
                                 }
 
-                                tq = transform.rotation;
+                                heading = transform.rotation;
 
                                 // LookRotation may add pitch, so the rotation is cut back to yaw
                                 // only. Height is then closed at 2 units per second with a 1-unit
                                 // dead band.
-                                transform.rotation = Quaternion.Euler(new Vector3(0, tq.eulerAngles.y, 0));
+                                transform.rotation = Quaternion.Euler(new Vector3(0, heading.eulerAngles.y, 0));
                                 if (transform.position.y < gm.PL.transform.position.y - 1f)
                                 {
                                     GetComponent<Rigidbody>().position += Vector3.up * 2 * Time.deltaTime;
@@ -165,7 +165,7 @@ public class BotController : MonoBehaviour
                                     }
                                     else if (a == 1)
                                     {
-                                        if (dip > 0.6f)
+                                        if (playerDistance > 0.6f)
                                         {
                                             ChangeState(1);
                                         }
@@ -182,11 +182,11 @@ public class BotController : MonoBehaviour
 
                                 // The bot slows inside 23 units and stops inside 21, just within
                                 // the 23-unit bite reach measured from head.
-                                if (dip < 23)
+                                if (playerDistance < 23)
                                 {
                                     runSpeed = 0.5f;
                                 }
-                                if (dip < 21)
+                                if (playerDistance < 21)
                                 {
                                     runSpeed = 0f;
                                 }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class HealthIndicator : MonoBehaviour
 {
-    GameObject p;
+    GameObject cameraObject;
     public BotController botc;
 
     public GameObject[] ind;
@@ -14,7 +14,7 @@ public class HealthIndicator : MonoBehaviour
 
     void Awake()
     {
-        p = GameObject.Find("Camera");
+        cameraObject = GameObject.Find("Camera");
     }
 
     void Update()
@@ -37,6 +37,6 @@ public class HealthIndicator : MonoBehaviour
             }
         }
         // Turns the bar to face the object named "Camera" every frame.
-        transform.LookAt(p.transform.position);
+        transform.LookAt(cameraObject.transform.position);
     }
 }

@@ -113,11 +113,11 @@ public class PlayerController : MonoBehaviour
     }
 
     float t;
-    int lvl;
+    int levelUps;
     float airc;
     float wt;
 
-    float ft;
+    float restTimer;
     float tenrgy;
 
     public GameObject textmission;
@@ -432,50 +432,51 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// With the stick centred for 3 seconds, energy rises by 1. ft keeps its count while moving.
+    /// With the stick centred for 3 seconds, energy rises by 1. restTimer keeps its count while
+    /// moving.
     /// </summary>
     void StatsUpdate()
     {
 
         if (gm.JoyPos.x == 0f && gm.JoyPos.y == 0f)
         {
-            ft += Time.deltaTime;
+            restTimer += Time.deltaTime;
         }
-        if (ft > 3)
+        if (restTimer > 3)
         {
             energyCurrent += 1;
-            ft = 0;
+            restTimer = 0;
         }
 
         // Level-ups come at XP above 300, 600, 1000, 1500 and 2000. The chain allows at most one
         // step per frame and five per stage, since XP resets each stage.
-        if (lvl == 0 && gm.playerInfo.XP > 300)
+        if (levelUps == 0 && gm.playerInfo.XP > 300)
         {
-            lvl++;
+            levelUps++;
             gm.playerInfo.PLEVEL += 1;
             SoundPlay("soundCoin");
         }
-        else if (lvl == 1 && gm.playerInfo.XP > 600)
+        else if (levelUps == 1 && gm.playerInfo.XP > 600)
         {
-            lvl++;
+            levelUps++;
             gm.playerInfo.PLEVEL += 1;
             SoundPlay("soundCoin");
         }
-        else if (lvl == 2 && gm.playerInfo.XP > 1000)
+        else if (levelUps == 2 && gm.playerInfo.XP > 1000)
         {
-            lvl++;
+            levelUps++;
             gm.playerInfo.PLEVEL += 1;
             SoundPlay("soundCoin");
         }
-        else if (lvl == 3 && gm.playerInfo.XP > 1500)
+        else if (levelUps == 3 && gm.playerInfo.XP > 1500)
         {
-            lvl++;
+            levelUps++;
             gm.playerInfo.PLEVEL += 1;
             SoundPlay("soundCoin");
         }
-        else if (lvl == 4 && gm.playerInfo.XP > 2000)
+        else if (levelUps == 4 && gm.playerInfo.XP > 2000)
         {
-            lvl++;
+            levelUps++;
             gm.playerInfo.PLEVEL += 1;
             SoundPlay("soundCoin");
         }
